@@ -281,7 +281,7 @@ namespace PdfFileProcessor
             try
             {
                 // Specify the ODBC connection string
-                string connectionString = @"Driver=MySQL ODBC 5.1 Driver; 
+                string connectionString = Environment.GetEnvironmentVariable("PDFFILEPROCESSOR_ODBC") ?? @"Driver=MySQL ODBC 5.1 Driver; 
 				Server=db.example; 
 				Database=accounting_db; 
 				user=<db_user>; 
