@@ -514,6 +514,7 @@ namespace PdfFileProcessor
             if (decimal.TryParse(txt[txt.Length - 1], out decimal result))
             {
                 Result = result;
+                LineStart = meow.Substring(0, meow.LastIndexOf(txt[txt.Length - 1]));
                 return true;
             }else
                 return false;
