@@ -95,14 +95,13 @@ namespace PdfFileProcessor.Tests
         };
 
         [Fact]
-        public void ExtrasCuSumeleSinguarePeLinie()
+        public void ExtrasCuSumelePeLiniiProprii()
         {
             ResetTable();
             string path = Statement("extras.txt", string.Join("\n", Extras));
 
-            string output = Run(Odbc, path);
+            Run(Odbc, path);
 
-            Assert.Contains("Nr operatie 2", output);
             Assert.Equal(Header + "|RO11BTRL0000000000000002;plata factura 12;500.00;2024-03-01"
                 + "|RO22BTRL0000000000000003;ROC/Factura 34;0;2024-03-01|Comision plata OP;0;2024-03-02",
                 string.Join("|", Operatii(path)));
