@@ -37,10 +37,10 @@ namespace PdfFileProcessor.Tests
             return output;
         }
 
-        static string Statement(string name, string text)
+        static string Statement(string name, params string[] lines)
         {
             string path = Path.Combine(Directory.CreateTempSubdirectory().FullName, name);
-            File.WriteAllText(path, text);
+            File.WriteAllText(path, string.Join("\n", lines));
             return path;
         }
 
@@ -70,8 +70,9 @@ namespace PdfFileProcessor.Tests
             return rows;
         }
 
-        static string[] Operatii(string statementPath) =>
-            File.ReadAllLines(statementPath.Substring(0, statementPath.Length - 4) + "_operatii.txt");
+        // Liniile din <nume>_operatii.txt, unite cu '|'
+        static string Operatii(string statementPath) =>
+            string.Join("|", File.ReadAllLines(statementPath.Substring(0, statementPath.Length - 4) + "_operatii.txt"));
 
         const string Header = "nota = 40|tipdoc = extrs|nrdoc = RO99 BT|codvaluta = 5121";
 
@@ -98,13 +99,13 @@ namespace PdfFileProcessor.Tests
         public void ExtrasCuSumelePeLiniiProprii()
         {
             ResetTable();
-            string path = Statement("extras.txt", string.Join("\n", Extras));
+            string path = Statement("extras.txt", Extras);
 
             Run(Odbc, path);
 
             Assert.Equal(Header + "|RO11BTRL0000000000000002;plata factura 12;500.00;2024-03-01"
                 + "|RO22BTRL0000000000000003;ROC/Factura 34;0;2024-03-01|Comision plata OP;0;2024-03-02",
-                string.Join("|", Operatii(path)));
+                Operatii(path));
             Assert.Equal(new[]
             {
                 "8|2024-03-01|RO11BTRL0000000000000002;plata factura 12|500.00|0.00",
@@ -119,7 +120,7 @@ namespace PdfFileProcessor.Tests
         public void ExtrasCuSumaLaCapatulLiniei()
         {
             ResetTable();
-            string path = Statement("pos.txt", string.Join("\n",
+            string path = Statement("pos.txt",
                 "BANCA TRANSILVANIA",
                 "Extras de cont",
                 "Data Descriere Debit Credit",
@@ -128,13 +129,13 @@ namespace PdfFileProcessor.Tests
                 "TID:12345678 MEGA IMAGE SRL BUCURESTI RO valoare tranzactie: 45.50 RON",
                 "06/03/2024 Incasare Instant 300.00",
                 ";CLIENT SRL;RO11BTRL0000000000000002 plata factura",
-                "SOLD FINAL 1,254.50"));
+                "SOLD FINAL 1,254.50");
 
             Run(Odbc, path);
 
             Assert.Equal(Header + "|TID:12345678 MEGA IMAGE SRL BUCURESTI RO valoare tranzactie: 45.50 RON;0;2024-03-05"
                 + "|CLIENT SRL;RO11BTRL0000000000000002 plata factura;300.00;2024-03-06",
-                string.Join("|", Operatii(path)));
+                Operatii(path));
             Assert.Equal(new[]
             {
                 "8|2024-03-05|TID:12345678 MEGA IMAGE SRL BUCURESTI RO valoare tranzactie: 45.50 RON|0.00|45.50",
@@ -150,7 +151,7 @@ namespace PdfFileProcessor.Tests
             File.WriteAllLines(config, new[] { "nota=50", "tipdoc=extrv", "nrdoc=RO98 BT EUR", "codvaluta=5124", "cursvaluta=4.9760" });
             try
             {
-                string path = Statement("eur.txt", string.Join("\n",
+                string path = Statement("eur.txt",
                     "BANCA TRANSILVANIA",
                     "Data Descriere Debit Credit",
                     "SOLD ANTERIOR 100.00",
@@ -158,14 +159,14 @@ namespace PdfFileProcessor.Tests
                     "CURS SCHIMB 4.9760 ECHIVALENT LEI 24.88",
                     "REF: 991",
                     "5.00",
-                    "SOLD FINAL 95.00"));
+                    "SOLD FINAL 95.00");
 
                 string output = Run(Odbc, path);
 
                 Assert.Contains("Valuta Straina", output);
                 Assert.Equal("nota = 50|tipdoc = extrv|nrdoc = RO98 BT EUR|codvaluta = 5124"
                     + "|Comision plata OPCURS SCHIMB 4.9760 ECHIVALENT LEI 24.88REF: 991;0;2024-03-07",
-                    string.Join("|", Operatii(path)));
+                    Operatii(path));
                 Assert.Equal(new[] { "8|2024-03-07|Comision plata OPCURS SCHIMB 4.9760 ECHIVALENT LEI 24.88REF: 991|0.00|24.88" }, NewRows());
             }
             finally
@@ -185,26 +186,26 @@ namespace PdfFileProcessor.Tests
         [Fact]
         public void BazaDeDateInaccesibila()
         {
-            string path = Statement("extras.txt", string.Join("\n", Extras));
+            string path = Statement("extras.txt", Extras);
 
             string output = Run("Driver={MariaDB Unicode};Server=127.0.0.1;Port=1;Database=accounting_db;User=nimeni;Password=nimic;", path);
 
             Assert.Contains("Failed to write to database: ", output);
-            Assert.Equal(Header, string.Join("|", Operatii(path)));
+            Assert.Equal(Header, Operatii(path));
         }
 
         [Fact]
         public void TabelGolNuPrimesteRanduri()
         {
             ResetTable(firstRow: false);
-            string path = Statement("extras.txt", string.Join("\n", Extras));
+            string path = Statement("extras.txt", Extras);
 
             string output = Run(Odbc, path);
 
             Assert.Contains("Failed to identify crt", output);
             Assert.Equal(Header + "|RO11BTRL0000000000000002;plata factura 12;500.00;2024-03-01"
                 + "|RO22BTRL0000000000000003;ROC/Factura 34;200.00;2024-03-01|Comision plata OP;5.00;2024-03-02",
-                string.Join("|", Operatii(path)));
+                Operatii(path));
             Assert.Equal(0L, Convert.ToInt64(Execute("SELECT COUNT(*) FROM extrase")));
         }
     }
