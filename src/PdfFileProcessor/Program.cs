@@ -312,11 +312,12 @@ namespace PdfFileProcessor
                 if (result != null && int.TryParse(result.ToString(), out int maxNrFact))
                 {
                     string sumapla = "0";
+                    string sumainc = data[1];
                     
                     if (debitfirst == false) 
                     {
                         sumapla = data[1];
-                        data[1] = "0";
+                        sumainc = "0";
                         
                     }
 
@@ -328,7 +329,7 @@ namespace PdfFileProcessor
                     using (OdbcCommand insert = new OdbcCommand(insertCmd, conn))
                     {
                         insert.Parameters.AddWithValue("explicatii", data[0]);
-                        insert.Parameters.AddWithValue("sumainc", data[1]);
+                        insert.Parameters.AddWithValue("sumainc", sumainc);
                         insert.Parameters.AddWithValue("sumapla", sumapla);
                         insert.Parameters.AddWithValue("data", data[2]);
                         insert.Parameters.AddWithValue("crt", ++maxNrFact);

@@ -104,7 +104,7 @@ namespace PdfFileProcessor.Tests
             Run(Odbc, path);
 
             Assert.Equal(Header + "|RO11BTRL0000000000000002;plata factura 12;500.00;2024-03-01"
-                + "|RO22BTRL0000000000000003;ROC/Factura 34;0;2024-03-01|Comision plata OP;0;2024-03-02",
+                + "|RO22BTRL0000000000000003;ROC/Factura 34;200.00;2024-03-01|Comision plata OP;5.00;2024-03-02",
                 Operatii(path));
             Assert.Equal(new[]
             {
@@ -133,7 +133,7 @@ namespace PdfFileProcessor.Tests
 
             Run(Odbc, path);
 
-            Assert.Equal(Header + "|TID:12345678 MEGA IMAGE SRL BUCURESTI RO valoare tranzactie: 45.50 RON;0;2024-03-05"
+            Assert.Equal(Header + "|TID:12345678 MEGA IMAGE SRL BUCURESTI RO valoare tranzactie: 45.50 RON;45.50;2024-03-05"
                 + "|CLIENT SRL;RO11BTRL0000000000000002 plata factura;300.00;2024-03-06",
                 Operatii(path));
             Assert.Equal(new[]
@@ -165,7 +165,7 @@ namespace PdfFileProcessor.Tests
 
                 Assert.Contains("Valuta Straina", output);
                 Assert.Equal("nota = 50|tipdoc = extrv|nrdoc = RO98 BT EUR|codvaluta = 5124"
-                    + "|Comision plata OPCURS SCHIMB 4.9760 ECHIVALENT LEI 24.88REF: 991;0;2024-03-07",
+                    + "|Comision plata OPCURS SCHIMB 4.9760 ECHIVALENT LEI 24.88REF: 991;24.88;2024-03-07",
                     Operatii(path));
                 Assert.Equal(new[] { "8|2024-03-07|Comision plata OPCURS SCHIMB 4.9760 ECHIVALENT LEI 24.88REF: 991|0.00|24.88" }, NewRows());
             }
