@@ -105,7 +105,7 @@ namespace PdfFileProcessor
                         {
                             Console.WriteLine("Linianr"+ stop+" " + line);
 
-                            if (decimal.TryParse(line, out decimal result))
+                            if (decimal.TryParse(line, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                             {
                                 useF = false;
                                 linecount = stop;
@@ -168,7 +168,7 @@ namespace PdfFileProcessor
                                 Console.WriteLine("Nr operatie " + nrFact);
 
                                 txt[3] = "NrOperatie"+nrFact;
-                                txt[1] = result.ToString();
+                                txt[1] = result.ToString(CultureInfo.InvariantCulture);
                                 txt[0] = ProcessExplicatii(txt[0], out bool isdebitfirst, out string coddebit, out bool newOptF, out string Furd);
 
 
@@ -182,7 +182,7 @@ namespace PdfFileProcessor
                                         txt[1] = txt[0].Substring(startIndex, endIndex - startIndex);
                                         if (decimal.TryParse(txt[1], NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out decimal extracted))
                                         {
-                                            txt[1] = extracted.ToString();
+                                            txt[1] = extracted.ToString(CultureInfo.InvariantCulture);
                                         }
                                         Console.WriteLine("Echivalent Lei = " + txt[1]);
 
@@ -225,7 +225,7 @@ namespace PdfFileProcessor
                                 txt[0] = ProcessExplicatii(txt[0], out bool isdebitfirst, out string coddebit, out bool newOptF, out string Furd);
 
 
-                                txt[1] = result2.ToString();
+                                txt[1] = result2.ToString(CultureInfo.InvariantCulture);
 
                                 if (OptF)
                                 {
@@ -237,7 +237,7 @@ namespace PdfFileProcessor
                                         txt[1] = txt[0].Substring(startIndex, endIndex - startIndex);
                                         if (decimal.TryParse(txt[1], NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out decimal extracted))
                                         {
-                                            txt[1] = extracted.ToString();
+                                            txt[1] = extracted.ToString(CultureInfo.InvariantCulture);
                                         }
                                         Console.WriteLine("Echivalent Lei = " + txt[1]);
 
@@ -512,7 +512,7 @@ namespace PdfFileProcessor
                 return false;
 
             // Used less rigorous system in order to make it faster, increased probability of fails 
-            if (decimal.TryParse(txt[txt.Length - 1], out decimal result))
+            if (decimal.TryParse(txt[txt.Length - 1], NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
             {
                 Result = result;
                 LineStart = meow.Substring(0, meow.LastIndexOf(txt[txt.Length - 1]));

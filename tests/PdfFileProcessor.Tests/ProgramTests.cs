@@ -28,6 +28,8 @@ namespace PdfFileProcessor.Tests
             foreach (string arg in args)
                 start.ArgumentList.Add(arg);
             start.Environment["PDFFILEPROCESSOR_ODBC"] = odbc;
+            // Setarile regionale romanesti (virgula zecimala), ca pe calculatorul din contabilitate
+            start.Environment["LC_ALL"] = "ro_RO.UTF-8";
             using var process = Process.Start(start);
             process.StandardInput.Close();
             var error = process.StandardError.ReadToEndAsync();
