@@ -288,7 +288,7 @@ namespace PdfFileProcessor
 				password=<db_password>; pad_space=1; no_prompt=1;";
 
                 // Create an instance of the OdbcConnection class
-                OdbcConnection conn = new OdbcConnection(connectionString);
+                using OdbcConnection conn = new OdbcConnection(connectionString);
 
                 // Open the connection
                 conn.Open();

@@ -118,6 +118,22 @@ namespace PdfFileProcessor.Tests
                 File.ReadAllLines(path));
         }
 
+        // Mai multe operatii decat conexiunile permise de MariaDB (151)
+        [Fact]
+        public void ExtrasCuMulteOperatii()
+        {
+            ResetTable();
+            var lines = new List<string> { "SOLD ANTERIOR 1,000.00" };
+            for (int i = 0; i < 200; i++)
+                lines.AddRange(new[] { "04/03/2024 Comision plata OP " + i, "1.00" });
+            string path = Statement("mare.txt", lines.ToArray());
+
+            Run(Odbc, path);
+
+            Assert.Equal(200, NewRows().Count);
+            Assert.Equal(204, File.ReadAllLines(path.Substring(0, path.Length - 4) + "_operatii.txt").Length);
+        }
+
         [Fact]
         public void ExtrasCuSumaLaCapatulLiniei()
         {
