@@ -131,7 +131,7 @@ namespace PdfFileProcessor.Tests
             Run(Odbc, path);
 
             Assert.Equal(200, NewRows().Count);
-            Assert.Equal(204, File.ReadAllLines(path.Substring(0, path.Length - 4) + "_operatii.txt").Length);
+            Assert.Equal(204, Operatii(path).Split('|').Length);
         }
 
         [Fact]
