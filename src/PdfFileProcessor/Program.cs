@@ -493,29 +493,29 @@ namespace PdfFileProcessor
             }
         }
 
-        public static bool CheckEndofLine(string meow, out string LineStart, out decimal Result)
+        public static bool CheckEndofLine(string line, out string LineStart, out decimal Result)
         {
             LineStart = "";
             Result = 0;
 
             // To not check these lines
-            if (meow.Contains("CURS SCHIMB", StringComparison.OrdinalIgnoreCase) || meow.Contains("SOLD", StringComparison.OrdinalIgnoreCase)
-                || meow.Contains("RULAJ", StringComparison.OrdinalIgnoreCase) 
-                || meow.Contains("CUI", StringComparison.OrdinalIgnoreCase) || meow.Contains("fonduri proprii", StringComparison.OrdinalIgnoreCase)
-                || meow.Contains("din care", StringComparison.OrdinalIgnoreCase) || meow.Contains("nyaa",StringComparison.OrdinalIgnoreCase))
+            if (line.Contains("CURS SCHIMB", StringComparison.OrdinalIgnoreCase) || line.Contains("SOLD", StringComparison.OrdinalIgnoreCase)
+                || line.Contains("RULAJ", StringComparison.OrdinalIgnoreCase) 
+                || line.Contains("CUI", StringComparison.OrdinalIgnoreCase) || line.Contains("fonduri proprii", StringComparison.OrdinalIgnoreCase)
+                || line.Contains("din care", StringComparison.OrdinalIgnoreCase) || line.Contains("nyaa",StringComparison.OrdinalIgnoreCase))
             {
                 return false;
             }
 
-            string[] txt = meow.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if(!meow.Contains('.'))
+            string[] txt = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if(!line.Contains('.'))
                 return false;
 
             // Used less rigorous system in order to make it faster, increased probability of fails 
             if (decimal.TryParse(txt[txt.Length - 1], NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
             {
                 Result = result;
-                LineStart = meow.Substring(0, meow.LastIndexOf(txt[txt.Length - 1]));
+                LineStart = line.Substring(0, line.LastIndexOf(txt[txt.Length - 1]));
                 return true;
             }else
                 return false;
