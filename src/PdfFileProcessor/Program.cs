@@ -97,7 +97,7 @@ namespace PdfFileProcessor
                         int linecount;
                         int nrFact = 0;
                         bool useF =true;
-                        int maxLenght = 10;
+                        int maxLength = 10;
                         string finalPath = filePath.Substring(0, filePath.Length - 4) + "_operatii.txt";
                         File.WriteAllText(finalPath, "nota = " + nota + "\ntipdoc = " + tipdoc + "\nnrdoc = " + nrdoc +"\ncodvaluta = " + codvaluta+ "\n");
 
@@ -122,7 +122,7 @@ namespace PdfFileProcessor
                                     {
                                         if (finaltxt[i].Length < 10)
                                         {
-                                            maxLenght = finaltxt[i].Length;
+                                            maxLength = finaltxt[i].Length;
                                         }
                                         // Check if the line contains "rulaj"
                                         if ((finaltxt[i].Contains("rulaj", StringComparison.OrdinalIgnoreCase)) ||
@@ -136,7 +136,7 @@ namespace PdfFileProcessor
 
                                         // Check if the line starts with a date
                                         
-                                        if (DateTime.TryParseExact(finaltxt[i].Substring(0,maxLenght), "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) || finaltxt[i].StartsWith("Data Descriere Debit"))
+                                        if (DateTime.TryParseExact(finaltxt[i].Substring(0,maxLength), "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) || finaltxt[i].StartsWith("Data Descriere Debit"))
                                         {
                                             start = i;
                                             break;
@@ -147,7 +147,7 @@ namespace PdfFileProcessor
                                         Console.WriteLine("Eroare, sar peste aceasta linie");
                                         continue;
                                     }
-                                    maxLenght = 10;
+                                    maxLength = 10;
                                 }
                             
                                 Console.WriteLine(start);
