@@ -294,12 +294,12 @@ namespace PdfFileProcessor
                 conn.Open();
 
                 // Specify the ODBC command
-                string command3 = "SELECT MAX(Crt) from extrase"; // var 6
+                string selectCmd = "SELECT MAX(Crt) from extrase";
                 string NrFactmax = "";
                 // Create an instance of the OdbcCommand class
 
-                OdbcCommand cmd3 = new OdbcCommand(command3, conn);
-                object?  result =  cmd3.ExecuteScalar();                   
+                OdbcCommand select = new OdbcCommand(selectCmd, conn);
+                object?  result =  select.ExecuteScalar();                   
 
                 if (useF == true)
                 {
