@@ -309,7 +309,7 @@ namespace PdfFileProcessor
                     }
                 }                    
                 // If the result is not null, parse the incremented number and sum them up
-                if (result != null && int.TryParse(result.ToString(), out int maxNrFact))
+                if (result != null && int.TryParse(result.ToString(), out int maxCrt))
                 {
                     string sumapla = "0";
                     string sumainc = data[1];
@@ -332,7 +332,7 @@ namespace PdfFileProcessor
                         insert.Parameters.AddWithValue("sumainc", sumainc);
                         insert.Parameters.AddWithValue("sumapla", sumapla);
                         insert.Parameters.AddWithValue("data", data[2]);
-                        insert.Parameters.AddWithValue("crt", ++maxNrFact);
+                        insert.Parameters.AddWithValue("crt", ++maxCrt);
                         insert.Parameters.AddWithValue("crtfact", 0);
 
                         int insertresult = insert.ExecuteNonQuery();
