@@ -109,7 +109,7 @@ namespace PdfFileProcessor
                             {
                                 useF = false;
                                 linecount = stop;
-                                if(result > decimal.Parse("1000000"))
+                                if(result > 1000000m)
                                 {
                                     stop++;
                                     continue;
@@ -201,7 +201,7 @@ namespace PdfFileProcessor
                             }
                             else if (CheckEndofLine(line,out string lineStart, out decimal result2) & useF)
                             {
-                                if (result2 > decimal.Parse("100000"))
+                                if (result2 > 100000m)
                                 {
                                     stop++;
                                     continue;
