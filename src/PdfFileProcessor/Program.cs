@@ -38,20 +38,20 @@ namespace PdfFileProcessor
                         string nonProcessStart = "BANCA TRANSILVANIA";
                         string nonProcessEnd = "Data Descriere Debit Credit";
                         List<string> finalLines = new List<string>();
-                        bool Process = false;
+                        bool nonProcess = false;
 
                         foreach (string line in lines)
                         {
                             if (line.Equals(nonProcessStart, StringComparison.OrdinalIgnoreCase))
                             {
-                                Process = true;
+                                nonProcess = true;
                             }
                             else if (line.Equals(nonProcessEnd, StringComparison.OrdinalIgnoreCase))
                             {
-                                Process = false;
+                                nonProcess = false;
                             }
 
-                            else if (Process == false)
+                            else if (nonProcess == false)
                             {
                                 finalLines.Add(line);
                             }
