@@ -67,7 +67,7 @@ namespace PdfFileProcessor
                         string nrdoc = "RO99 BT";       //Nr doc
                         string codvaluta = "5121";      //codvaluta;
                         string cursvaluta = "";        //valoare curs valutar
-                        bool OptF = false;
+                        bool valutaStraina = false;
                         // Read and parse the configuration file
                         if (File.Exists(configFilePath))
                         {
@@ -83,7 +83,7 @@ namespace PdfFileProcessor
 
                         if(cursvaluta != "")
                         {
-                            OptF = true;
+                            valutaStraina = true;
                             Console.WriteLine("Valuta Straina");
                         }
 
@@ -172,7 +172,7 @@ namespace PdfFileProcessor
                                 txt[0] = ProcessExplicatii(txt[0], out bool isdebitfirst, out string coddebit, out bool newOptF, out string Furd);
 
 
-                                if (OptF)
+                                if (valutaStraina)
                                 {
                                     // Accounts for exchanged currency commissions
                                     try
@@ -227,7 +227,7 @@ namespace PdfFileProcessor
 
                                 txt[1] = result2.ToString(CultureInfo.InvariantCulture);
 
-                                if (OptF)
+                                if (valutaStraina)
                                 {
                                     // Accounts for exchanged currency commissions
                                     try
