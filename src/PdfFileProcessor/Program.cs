@@ -96,7 +96,7 @@ namespace PdfFileProcessor
                         int stop = 0;
                         int linecount;
                         int nrFact = 0;
-                        bool useF =true;
+                        bool sumaLaCapatulLiniei =true;
                         int maxLength = 10;
                         string finalPath = filePath.Substring(0, filePath.Length - 4) + "_operatii.txt";
                         File.WriteAllText(finalPath, "nota = " + nota + "\ntipdoc = " + tipdoc + "\nnrdoc = " + nrdoc +"\ncodvaluta = " + codvaluta+ "\n");
@@ -107,7 +107,7 @@ namespace PdfFileProcessor
 
                             if (decimal.TryParse(line, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result))
                             {
-                                useF = false;
+                                sumaLaCapatulLiniei = false;
                                 linecount = stop;
                                 if(result > 1000000m)
                                 {
@@ -199,7 +199,7 @@ namespace PdfFileProcessor
                                 txt[0] = "";
                                 nrFact++;
                             }
-                            else if (CheckEndofLine(line,out string lineStart, out decimal result2) & useF)
+                            else if (CheckEndofLine(line,out string lineStart, out decimal result2) & sumaLaCapatulLiniei)
                             {
                                 if (result2 > 100000m)
                                 {
